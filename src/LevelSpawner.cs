@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//marks a spawned level
+public class LevelSpawner : MonoBehaviour
+{
+}

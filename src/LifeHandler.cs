@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LifeHandler : MonoBehaviour
+{
+    public static float maxLife = 100;
+}
