@@ -75,9 +75,9 @@ public class GameTests
     public void SoundFollowsTheForm()
     {
         state = statesParticle.particle;
-        Frames(1);
+        Frames(29);
         Assert.EndsWith("playing: engine start 1", State());
-        Frames(30);
+        Frames(2);
         Assert.EndsWith("playing: engine loop 1, wave loop 0", State());
         state = statesParticle.wave;
         Frames(1);
