@@ -37,7 +37,7 @@ public class Object
             copy.Add((Component)component.MemberwiseClone());
     }
 
-    // Finds in the active objects of the scene only.
+    // Finds only in the active objects of the scene.
     public static T[] FindObjectsOfType<T>() =>
         Engine.scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().ToArray();
     public static T FindObjectOfType<T>() => FindObjectsOfType<T>().FirstOrDefault();

@@ -51,6 +51,7 @@ public class GameTests
     [Fact]
     public void RestartStartsAFreshRun()
     {
+        highScore = 0;
         Frames(1);
         LevelSpawner oldLevel = FindObjectOfType<LevelSpawner>();
         Transform particle = FindObjectOfType<Particle>().transform, camera = FindObjectOfType<MainCamera>().transform;
