@@ -148,5 +148,6 @@ public static class Engine
     }
 
     internal static void Call(Component component, string methodName, params object[] args) =>
-        component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(component, args);
+        component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            ?.Invoke(component, args);
 }
